@@ -79,14 +79,13 @@ namespace Alreren.NetConfigurator.Engine
         #region Internal Methods Definition
 
         /// <summary>
-        /// Windows Forms applications get "&lt;ID&gt;.windowsforms.config". Every other type gets
-        /// just "&lt;type&gt;.config", so for an application of type WCF the result is
-        /// "wcf.config".
+        /// Exe applications get "&lt;ID&gt;.exe.config". Every other type gets just
+        /// "&lt;type&gt;.config", so for an application of type Web the result is "web.config".
         /// </summary>
         internal static string ConfigurationFileName(Application application)
         {
             string applicationType = Enum.GetName(typeof(ApplicationType), application.Type).ToLower();
-            string fileName = (application.Type == ApplicationType.WindowsForms)
+            string fileName = (application.Type == ApplicationType.Exe)
                                   ? string.Format("{0}.{1}", application.ID, applicationType)
                                   : applicationType;
 
@@ -294,7 +293,7 @@ namespace Alreren.NetConfigurator.Engine
 
                 List<string> tmp;
 
-                if (application.Type == ApplicationType.WCF)
+                if (application.Type == ApplicationType.Web)
                 {
                     tmp = new List<string>(1)
                           {
@@ -351,7 +350,7 @@ namespace Alreren.NetConfigurator.Engine
             {
                 string dir = stack.Pop();
                 string filePath = string.Format("{0}\\{1}", dir,
-                                             application.Type == ApplicationType.WindowsForms ?
+                                             application.Type == ApplicationType.Exe ?
                                              ConfigurationFileName(application)
                                              : string.Format("{0}\\{1}", application.ID, ConfigurationFileName(application)));
 

@@ -31,7 +31,7 @@ namespace Alreren.NetConfigurator.Engine.Composition
             }
 
             _exceptionsSettings = ConfigurationHelper.GetSettings(netConfig.ConfigurationSettings,
-                                                                  HttpSection.ExceptionUrl);
+                                                                  HttpSection.Exceptions);
 
             var referenceFile = XDocument.Load(netConfig.ConfigurationFileReferencePath);
             var configurationsFile = XDocument.Load(ConfigurationHelper.ConfigurationsFilePath);
@@ -135,17 +135,17 @@ namespace Alreren.NetConfigurator.Engine.Composition
             // Exception URLs, root URLs and relative URLs are ignored.
             if (!httpValue.IsExceptionUrl(_exceptionsSettings.Select(e => e.Value)) && !httpValue.IsRootUrl() && !httpValue.IsRelativeUrl())
             {
-                var section = Enum.GetName(typeof(HttpSection), HttpSection.Url).ToLower();
-                var sectionKind = HttpSection.Url;
+                var section = Enum.GetName(typeof(HttpSection), HttpSection.Aspnet).ToLower();
+                var sectionKind = HttpSection.Aspnet;
 
                 string resourceName = httpValue.GetResourceName();
                 string hostName = httpValue.GetHost();
 
-                // ASP.NET URLs go to the "url" section and all others to the "jsonurl" section.
+                // ASP.NET URLs go to the "aspnet" section and all others to the "java" section.
                 if (!httpValue.IsAspnetUrl())
                 {
-                    section = Enum.GetName(typeof(HttpSection), HttpSection.JsonUrl).ToLower();
-                    sectionKind = HttpSection.JsonUrl;
+                    section = Enum.GetName(typeof(HttpSection), HttpSection.Java).ToLower();
+                    sectionKind = HttpSection.Java;
                 }
 
                 // Only the configuration named "http" is written, whatever configuration id the

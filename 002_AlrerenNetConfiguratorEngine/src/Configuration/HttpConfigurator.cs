@@ -24,7 +24,7 @@ namespace Alreren.NetConfigurator.Engine.Configuration
             // Host exceptions and resource overrides are taken from the same settings list before
             // any address is rewritten.
             this._exceptionsSettings = ConfigurationHelper.GetSettings(_settings, HttpSection.Exceptions);
-            this._overrideSettings = ConfigurationHelper.GetSettings(_settings, HttpSection.Override);
+            this._overrideSettings = ConfigurationHelper.GetSettings(_settings, HttpSection.Overrides);
             XDocument document = XDocument.Load(filePath);
 
             bool result = ChangeServiceHost(document);
@@ -55,21 +55,21 @@ namespace Alreren.NetConfigurator.Engine.Configuration
                     if (webRef.PreviousAttribute != null)
                         nameAttribute = webRef.PreviousAttribute.Value.ToLower();
 
-                    // Attributes whose preceding attribute contains "base" always get the asmx
+                    // Attributes whose preceding attribute contains "base" always get the ASP.NET
                     // rules, whatever their own address looks like.
                     if (nameAttribute.Contains("base"))
                     {
-                        webRef.SetValue(GetUpdatedUrl(url, HttpSection.CompleteAsmx));
+                        webRef.SetValue(GetUpdatedUrl(url, HttpSection.Aspnet));
                         continue;
                     }
 
                     // The two checks both test the original url, so exactly one of the two
                     // rewrites applies.
                     if(url.IsAspnetUrl())
-                        webRef.SetValue(GetUpdatedUrl(url, HttpSection.CompleteAsmx));
+                        webRef.SetValue(GetUpdatedUrl(url, HttpSection.Aspnet));
 
                     if(!url.IsAspnetUrl())
-                        webRef.SetValue(GetUpdatedUrl(url, HttpSection.CompleteSvc));
+                        webRef.SetValue(GetUpdatedUrl(url, HttpSection.Java));
                 }
 
                 var valueElements = document.Elements().Descendants().Where(e => e.Name == "value" 
@@ -80,10 +80,10 @@ namespace Alreren.NetConfigurator.Engine.Configuration
                     var url = element.Value;
 
                     if (url.IsAspnetUrl())
-                        element.SetValue(GetUpdatedUrl(url, HttpSection.CompleteAsmx));
+                        element.SetValue(GetUpdatedUrl(url, HttpSection.Aspnet));
 
                     if (!url.IsAspnetUrl())
-                        element.SetValue(GetUpdatedUrl(url, HttpSection.CompleteSvc));
+                        element.SetValue(GetUpdatedUrl(url, HttpSection.Java));
                 }
 
             }
