@@ -119,7 +119,7 @@ namespace Alreren.NetConfigurator.Engine
                     configurationReferenceFilePath = string.Empty;
                 }
 
-                backupFilePath = string.Format("{0}\\{1}_{2}_{3}", BackupFolderPath, application.ID, DateTimeNow, ConfigurationFileName(application));
+                backupFilePath = Path.Combine(BackupFolderPath, string.Format("{0}_{1}_{2}", application.ID, DateTimeNow, ConfigurationFileName(application)));
 
                 if (File.Exists(configurationReferenceFilePath))
                 {
@@ -139,7 +139,7 @@ namespace Alreren.NetConfigurator.Engine
             }
 
             string filePath = Path.Combine(Directory.GetCurrentDirectory(), APPS_FILE_NAME);
-            string backupFilePath = string.Format("{0}\\{1}_{2}", BackupFolderPath, DateTimeNow, APPS_FILE_NAME);
+            string backupFilePath = Path.Combine(BackupFolderPath, string.Format("{0}_{1}", DateTimeNow, APPS_FILE_NAME));
 
             if (File.Exists(filePath))
             {
@@ -147,7 +147,7 @@ namespace Alreren.NetConfigurator.Engine
             }
 
             filePath = Path.Combine(Directory.GetCurrentDirectory(), CONFIGS_FILE_NAME);
-            backupFilePath = string.Format("{0}\\{1}_{2}", BackupFolderPath, DateTimeNow, CONFIGS_FILE_NAME);
+            backupFilePath = Path.Combine(BackupFolderPath, string.Format("{0}_{1}", DateTimeNow, CONFIGS_FILE_NAME));
 
             if (File.Exists(filePath))
             {
@@ -297,15 +297,15 @@ namespace Alreren.NetConfigurator.Engine
                 {
                     tmp = new List<string>(1)
                           {
-                              string.Format("{0}\\{1}\\{2}", dir, application.ID, ConfigurationFileName(application))
+                              Path.Combine(dir, application.ID, ConfigurationFileName(application))
                           };
                 }
                 else
                 {
                     tmp = new List<string>(2)
                           {
-                              string.Format("{0}\\{1}\\{2}", dir, application.ID, ConfigurationFileName(application)),
-                              string.Format("{0}\\{1}", dir, ConfigurationFileName(application))
+                              Path.Combine(dir, application.ID, ConfigurationFileName(application)),
+                              Path.Combine(dir, ConfigurationFileName(application))
                           };
                 }
 
@@ -349,10 +349,10 @@ namespace Alreren.NetConfigurator.Engine
             while (stack.Count > 0)
             {
                 string dir = stack.Pop();
-                string filePath = string.Format("{0}\\{1}", dir,
+                string filePath = Path.Combine(dir,
                                              application.Type == ApplicationType.Exe ?
                                              ConfigurationFileName(application)
-                                             : string.Format("{0}\\{1}", application.ID, ConfigurationFileName(application)));
+                                             : Path.Combine(application.ID, ConfigurationFileName(application)));
 
                 if (File.Exists(filePath))
                 {

@@ -47,7 +47,7 @@ namespace Alreren.NetConfigurator.Engine.Configuration
                     var element = elements.Where(e => e.Attribute("name").Value == setting.Key).FirstOrDefault();
 
                     if (element != null)
-                        element.Value = setting.Value;
+                        element.Element("value").Value = setting.Value;
                 }
             }
             catch
