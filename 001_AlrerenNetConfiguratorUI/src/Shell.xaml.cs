@@ -2,10 +2,13 @@ using System;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows;
+using Alreren.NetConfigurator.Engine.Validation;
 using Alreren.NetConfigurator.Globalization;
 using Alreren.NetConfigurator.UI.Common;
+using Alreren.NetConfigurator.UI.Model;
 using Alreren.NetConfigurator.UI.Util;
 
 namespace Alreren.NetConfigurator.UI
@@ -27,7 +30,19 @@ namespace Alreren.NetConfigurator.UI
             DataContext = ViewModelLocator.ShellViewModel;
             // ShellViewModel is read on the line before, which creates it; SetChild needs that
             // instance to exist.
-            ViewModelLocator.SetChild(ViewRepository.Get.Home());
+            ViewModelLocator.SetChild(GetStartView());
+        }
+
+        /// <summary>
+        /// The catalogue check's results when either catalogue file is invalid, else Home.
+        /// </summary>
+        private static IChildView GetStartView()
+        {
+            var validation = new ConfigurationFileValidator().Validate();
+
+            return validation.All(r => r.IsValid)
+                ? ViewRepository.Get.Home()
+                : ViewRepository.Get.ResultValidationFile(new ResultValidationFileCollection(validation));
         }
 
         private void AdjustUI()
