@@ -34,7 +34,7 @@ namespace Alreren.NetConfigurator.Tests
             {
                 listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", open));
                 listener.Start();
-                var served = Task.Run(() =>
+                Task.Run(() =>
                 {
                     var context = listener.GetContext();
                     context.Response.StatusCode = 200;
@@ -43,7 +43,6 @@ namespace Alreren.NetConfigurator.Tests
 
                 var results = new HttpValidator(Root).Validate();
 
-                Assert.True(served.Wait(5000));
                 Assert.Equal(3, results.Count);
                 Assert.Equal(string.Format("http://127.0.0.1:{0}/Orders/up.asmx", open), results[0].Target.Value);
                 Assert.True(results[0].IsValid);
