@@ -67,7 +67,6 @@ namespace Alreren.NetConfigurator.UI.Controls
         private static void AdornerContentPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var control = (AdornedControl)d;
-            control.RemoveAdorner();
 
             if (e.OldValue != null)
             {
