@@ -9,7 +9,8 @@ namespace Alreren.NetConfigurator.Extensions
     enum CommunicationProtocol
     {
         Ftp,
-        Http
+        Http,
+        Https
     }
 
     enum DotNetUriExtension
@@ -156,11 +157,10 @@ namespace Alreren.NetConfigurator.Extensions
         public static string ReplaceResourceName(this string str, string replacement)
         {
             var name             = str.GetResourceName();
-            // An empty name from GetResourceName matches at index 0, so the replacement is
-            // inserted at the start.
             var replacementIndex = str.IndexOf(name, System.StringComparison.Ordinal);
 
-            if (replacementIndex < 0)
+            // An empty name from GetResourceName leaves the string as it is.
+            if (replacementIndex < 0 || name.Length == 0)
                 return str;
 
             var builder = new StringBuilder();

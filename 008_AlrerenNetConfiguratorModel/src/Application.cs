@@ -35,7 +35,7 @@ namespace Alreren.NetConfigurator.Model
 
             public int GetHashCode(Application obj)
             {
-                var result = (obj.ID ?? string.Empty).GetHashCode() + (System.Enum.GetName(typeof(ApplicationType), obj.Type) ?? string.Empty).GetHashCode();
+                var result = (obj.ID ?? string.Empty).ToLower().GetHashCode();
                 return result;
             }
         }

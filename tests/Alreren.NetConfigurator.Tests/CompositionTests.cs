@@ -49,5 +49,22 @@ namespace Alreren.NetConfigurator.Tests
             Assert.Matches(@"^\d{8}-\d{6}_configurations\.xml$", backups[1]);
             Assert.Equal(catalogue, File.ReadAllText(Path.Combine("Backup", backups[1])));
         }
+
+        [Fact]
+        public void KeepsTheAddressesComposedBeforeASectionOfAnotherApplication()
+        {
+            WriteFile("tools/Tool.exe.config", ConfigurationTests.ToolConfig.Replace("/Orders/", "/OrdersService/"));
+            WriteCatalogue(ConfigurationTests.Applications, @"
+<name id=""http"" active=""y"">
+  <aspnet><add value="""" /><add key=""Orders"" value="""" /></aspnet>
+  <java appref=""Other""><add value="""" /></java>
+</name>");
+
+            var results = CompositionManager.Setup(Root, false).Compose().ToList();
+
+            Assert.True(results.Single(r => r.Application == "Tool").IsValid);
+            Assert.Equal(new[] { "old03", "old01", "" },
+                         XDocument.Load("configurations.xml").Descendants("add").Select(a => a.Attribute("value").Value));
+        }
     }
 }

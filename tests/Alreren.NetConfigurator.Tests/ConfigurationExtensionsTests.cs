@@ -11,6 +11,7 @@ namespace Alreren.NetConfigurator.Tests
         {
             Assert.Equal("web01:8080", "http://web01:8080/Orders/list.asmx".GetHost());
             Assert.Equal("orders01", "orders01".GetHost());
+            Assert.Equal("secure01", "https://secure01/Cart/cart.aspx".GetHost());
             Assert.Equal("Orders", "http://web01/Orders/list.asmx".GetResourceName());
             Assert.Equal(string.Empty, "http://web01/list.asmx".GetResourceName());
 
@@ -26,6 +27,7 @@ namespace Alreren.NetConfigurator.Tests
             Assert.Equal("http://new01:81/Orders/list.asmx", "http://OLD01/Orders/list.asmx".ReplaceHost("new01:81"));
             Assert.Equal("http://new02/Orders/list.asmx", "http://old01/Orders/list.asmx".ReplaceHost("http://new02/Other/"));
             Assert.Equal("http://web01/OrdersV2/list.asmx", "http://web01/Orders/list.asmx".ReplaceResourceName("OrdersV2"));
+            Assert.Equal("http://web01/list.asmx", "http://web01/list.asmx".ReplaceResourceName("OrdersV2"));
 
             var replacements = new Dictionary<string, string> { { "Server", "db01" }, { "User Id", "app" } };
             Assert.Equal("Server=db01;Database=Shop;User Id=app", "Server=old;Database=Shop;User Id=sa".ReplaceConnectionString(replacements));

@@ -38,8 +38,8 @@ namespace Alreren.NetConfigurator.Engine.Composition
 
             try
             {
-                // An ApplicationNotReferentException thrown here stops the whole pass, yet the
-                // call still reports success without saving the store.
+                // An ApplicationNotReferentException thrown here stops the whole pass; what was
+                // composed before it is saved and the call reports success.
                 bool result = ComposeHttp(referenceFile, configurationsFile, 
                     netConfig.ApplicationName, netConfig.ConfigurationID);
 
@@ -52,11 +52,12 @@ namespace Alreren.NetConfigurator.Engine.Composition
             }
             catch (AutocompositionAlreadyPerformedException)
             {
-                // These exceptions count as success, and nothing is saved in that case.
+                // These exceptions count as success.
                 return true;
             }
             catch (ApplicationNotReferentException)
             {
+                configurationsFile.Save(ConfigurationHelper.ConfigurationsFilePath);
                 return true;
             }
         }
@@ -205,12 +206,11 @@ namespace Alreren.NetConfigurator.Engine.Composition
                 }
 
                 XElement setting;
-                // A prefix match only selects an entry whose key equals the whole resource name.
-                // When none does, nothing is written and nothing is cached.
+                // The first entry whose key begins the resource name, by the same rule, is selected.
                 if (serviceFounded)
                 {
                     setting = configurations.Descendants(section).Elements("add").FirstOrDefault(
-                        e => e.Attribute("key") != null && e.Attribute("key").Value.ToLower() == resourceName.ToLower());
+                        e => e.Attribute("key") != null && resourceName.StartsWith(e.Attribute("key").Value, StringComparison.OrdinalIgnoreCase));
                 }
                 else
                 {
