@@ -12,7 +12,7 @@ namespace Alreren.NetConfigurator.Exceptions
         /// In caso di richiesta di una Applicazione specifica che non sia presente in un file di configurazione, viene estesa questa eccezione.
         /// </summary>
         public ApplicationNotReferentException()
-            : base(Labeler.Get.UnknownConfigurator("").ToString(), null)
+            : base(Labeler.Get.ApplicationNotReference("").ToString(), null)
         {
         }
 

@@ -82,15 +82,14 @@ namespace Alreren.NetConfigurator.IoC
                         // Get the custom attribute
                         var pluginAttribute = (PluginAttribute)Attribute.GetCustomAttribute(type, typeof(PluginAttribute));
 
-                        // Enlist the plugin
-                        _loadedPlugins.Add(pluginAttribute, new PluginInfo(type));
+                        // Enlist the plugin; of two equal attributes the first is kept
+                        if (!_loadedPlugins.ContainsKey(pluginAttribute))
+                            _loadedPlugins.Add(pluginAttribute, new PluginInfo(type));
                     }
                 }
             }
             catch (Exception ex)
             {
-                // Dictionary.Add throws on a duplicate key, and that also lands here, so the rest
-                // of that file's types are not recorded.
                 Debug.WriteLine(string.Format("Exception: {0}", ex.Message), "PluginManager.AnalyzeAssemblyFile");
             }
         }

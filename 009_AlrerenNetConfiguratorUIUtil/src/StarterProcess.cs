@@ -31,9 +31,11 @@ namespace Alreren.NetConfigurator.UI.Util
                 // This exception is not a Win32Exception, so the general catch below rewraps it as
                 // a plain Exception with the original as inner.
                 if (!File.Exists(filePath))
-                    throw new System.IO.FileNotFoundException(fileName, currentDirectory);
+                    throw new Exceptions.FileNotFoundException(fileName, currentDirectory);
 
-                Process.Start("notepad.exe", filePath);
+                using (Process.Start("notepad.exe", filePath))
+                {
+                }
             }
             catch (System.ComponentModel.Win32Exception ex)
             {
@@ -43,6 +45,7 @@ namespace Alreren.NetConfigurator.UI.Util
                     throw new Exceptions.FileNotFoundException(fileName, filePath);
                 if (ex.NativeErrorCode == ERROR_ACCESS_DENIED)
                     throw new AccessViolationException(ex.Message);
+                throw new Exception(ex.Message, ex);
             }
             catch (Exception ex)
             {

@@ -275,7 +275,7 @@ namespace Alreren.NetConfigurator.UI.ViewModels
                 // Shows the inner exception's message when one exists, since a rethrown worker
                 // error may wrap the underlying cause.
                 string message = ex.InnerException != null ? ex.InnerException.Message : ex.Message;
-                System.Windows.MessageBox.Show(message, e.GetType().Name, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
+                System.Windows.MessageBox.Show(message, (ex.InnerException ?? ex).GetType().Name, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
             }
 
             finally
@@ -322,7 +322,7 @@ namespace Alreren.NetConfigurator.UI.ViewModels
             catch (Exception ex)
             {
                 string message = ex.InnerException != null ? ex.InnerException.Message : ex.Message;
-                System.Windows.MessageBox.Show(message, e.GetType().Name, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
+                System.Windows.MessageBox.Show(message, (ex.InnerException ?? ex).GetType().Name, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
             }
 
             finally

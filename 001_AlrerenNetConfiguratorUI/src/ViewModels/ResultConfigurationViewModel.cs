@@ -158,8 +158,7 @@ namespace Alreren.NetConfigurator.UI.ViewModels
             }
             catch (Exception ex)
             {
-                // The caption is the event args type name, not the exception type.
-                MessageBox.Show(ex.Message, e.GetType().Name, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
+                MessageBox.Show(ex.Message, ex.GetType().Name, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
             }
 
             finally

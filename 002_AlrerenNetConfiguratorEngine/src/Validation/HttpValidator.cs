@@ -108,8 +108,11 @@ namespace Alreren.NetConfigurator.Engine.Validation
                 result.Add(new ResultValidation<ConfigurationUrl>(valuePair.Key.ID, ConfigurationUrl.CreateUrl(uri)));
 
             }
-            catch
+            catch (Exception ex)
             {
+                // An error status carries its response inside the exception; finally closes it too.
+                if (ex is WebException)
+                    response = ((WebException)ex).Response as HttpWebResponse;
                 result.Add(new ResultValidation<ConfigurationUrl>(valuePair.Key.ID, ConfigurationUrl.CreateUrl(uri), false, Labeler.Get.InvalidURI.ToString()));
             }
             finally
