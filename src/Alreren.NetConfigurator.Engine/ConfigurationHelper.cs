@@ -168,7 +168,7 @@ namespace Alreren.NetConfigurator.Engine
             var dictionary = new Dictionary<Application, List<String>>(new Application.EqualityComparer());
 
             XDocument doc = XDocument.Load(filePath);
-            IEnumerable<XElement> applications = doc.Descendants("application").Elements("name").Select(e => e);
+            IEnumerable<XElement> applications = doc.Descendants("application").Elements("name");
 
             foreach (XElement application in applications)
             {
@@ -176,7 +176,7 @@ namespace Alreren.NetConfigurator.Engine
                 // throws a NullReferenceException.
                 if (application.Attribute("active").Value.ToLower() == "y")
                 {
-                    IEnumerable<XElement> settings = application.Elements().Select(e => e);
+                    IEnumerable<XElement> settings = application.Elements();
                     // Each child element's text is taken as the name of one configuration.
                     var configurations = settings.Select(element => element.Value).ToList();
 
@@ -204,7 +204,7 @@ namespace Alreren.NetConfigurator.Engine
             var dictionary = new Dictionary<string, List<ConfigurationSetting>>();
 
             XDocument doc = XDocument.Load(filePath);
-            IEnumerable<XElement> configurations = doc.Descendants("configuration").Elements("name").Select(e => e);
+            IEnumerable<XElement> configurations = doc.Descendants("configuration").Elements("name");
 
             foreach (XElement configuration in configurations)
             {
@@ -214,7 +214,7 @@ namespace Alreren.NetConfigurator.Engine
                 {
                     if (configuration.Attribute("active").Value.ToLower() == "y")
                     {
-                        IEnumerable<XElement> settings = configuration.Elements().Select(e => e);
+                        IEnumerable<XElement> settings = configuration.Elements();
 
                         // Settings can be flat children or be nested one level under section
                         // elements. When any nesting exists, every grandchild is used and its
@@ -291,18 +291,18 @@ namespace Alreren.NetConfigurator.Engine
             {
                 string dir = stack.Pop();
 
-                List<string> tmp;
+                List<string> candidates;
 
                 if (application.Type == ApplicationType.Web)
                 {
-                    tmp = new List<string>(1)
+                    candidates = new List<string>(1)
                           {
                               Path.Combine(dir, application.ID, ConfigurationFileName(application))
                           };
                 }
                 else
                 {
-                    tmp = new List<string>(2)
+                    candidates = new List<string>(2)
                           {
                               Path.Combine(dir, application.ID, ConfigurationFileName(application)),
                               Path.Combine(dir, ConfigurationFileName(application))
@@ -311,7 +311,7 @@ namespace Alreren.NetConfigurator.Engine
 
                 // The search runs over the whole tree even after a match is found, and each later
                 // match replaces the earlier one. So the last file found wins.
-                foreach (string filePath in tmp)
+                foreach (string filePath in candidates)
                 {
                     if (File.Exists(filePath))
                     {
@@ -375,10 +375,8 @@ namespace Alreren.NetConfigurator.Engine
         /// </summary>
         internal static List<ConfigurationSetting> GetSettings(IEnumerable<ConfigurationSetting> configurationSettings, HttpSection httpSection)
         {
-            List<ConfigurationSetting> settings = new List<ConfigurationSetting>(configurationSettings
+            return new List<ConfigurationSetting>(configurationSettings
                 .Where(s => s.Name.ToLower() == Enum.GetName(typeof(HttpSection), httpSection).ToLower()));
-
-            return settings;
         }
 
         #endregion Internal Methods Definition

@@ -75,14 +75,14 @@ namespace Alreren.NetConfigurator.Engine.Composition
                     {
                         // Only an existing <add> with an existing "value" attribute is updated.
                         // Neither one is ever created.
-                        XElement targetKeyElemet = targetFile.Descendants("configuration").Elements("name")
+                        XElement targetKeyElement = targetFile.Descendants("configuration").Elements("name")
                             .Where(e => (string)e.Attribute("id") == configurationID)
                             .Elements("add")
                             .FirstOrDefault(e => (string)e.Attribute("key") == setting.Key);
 
-                        if (targetKeyElemet != null)
+                        if (targetKeyElement != null)
                         {
-                            XAttribute valueAttribute = targetKeyElemet.Attribute("value");
+                            XAttribute valueAttribute = targetKeyElement.Attribute("value");
 
                             if (valueAttribute != null)
                             {

@@ -59,7 +59,7 @@ namespace Alreren.NetConfigurator.Engine.Composition
 
             try
             {
-                var deserializeDomain = referenceFile.Descendants("authentication").Where(e =>
+                var formsElement = referenceFile.Descendants("authentication").Where(e =>
                 {
                     var attr = e.Attribute("mode");
                     // Only an authentication element whose mode is "forms", in any letter case,
@@ -67,11 +67,11 @@ namespace Alreren.NetConfigurator.Engine.Composition
                     return attr != null && attr.Value.ToLower() == "forms";
                 }).Elements("forms").FirstOrDefault();
 
-                if (deserializeDomain != null)
+                if (formsElement != null)
                 {
-                    var formsAttribute = deserializeDomain.Attribute("domain");
+                    var domainAttribute = formsElement.Attribute("domain");
 
-                    if (formsAttribute != null)
+                    if (domainAttribute != null)
                     {
                         var applicationsSettings = targetFile.Descendants("configuration").Elements("name").Where(e => (string)e.Attribute("id") == configurationID).Elements("add");
 
@@ -86,7 +86,7 @@ namespace Alreren.NetConfigurator.Engine.Composition
                                 var value = network.Attribute("value");
 
                                 if (value != null)
-                                    value.SetValue(formsAttribute.Value);
+                                    value.SetValue(domainAttribute.Value);
                             }
                         }
                     }

@@ -120,7 +120,7 @@ namespace Alreren.NetConfigurator.Engine.Composition
             }
             catch (Exception ex)
             {
-                Trace.WriteLine(string.Format("Exception: {0}", ex), "HttpAutoComposer.ComposeHttp");
+                Trace.WriteLine(string.Format("Exception: {0}", ex), "HttpComposer.ComposeHttp");
                 throw;
             }
         }
@@ -187,7 +187,7 @@ namespace Alreren.NetConfigurator.Engine.Composition
                     throw new AutocompositionAlreadyPerformedException(appConfigName);
                 }
 
-                bool serviceFounded = false;
+                bool serviceFound = false;
                 // Matches a key when the resource name begins with it, ignoring case. For example,
                 // the key "Orders" matches the resource "OrdersService".
                 if (!string.IsNullOrEmpty(resourceName))
@@ -199,7 +199,7 @@ namespace Alreren.NetConfigurator.Engine.Composition
                             if (key.ToLower() == resourceName.ToLower() ||
                                 resourceName.Substring(0, key.Length).ToLower() == key.ToLower())
                             {
-                                serviceFounded = true;
+                                serviceFound = true;
                             }
                         }
                     }
@@ -207,7 +207,7 @@ namespace Alreren.NetConfigurator.Engine.Composition
 
                 XElement setting;
                 // The first entry whose key begins the resource name, by the same rule, is selected.
-                if (serviceFounded)
+                if (serviceFound)
                 {
                     setting = configurations.Descendants(section).Elements("add").FirstOrDefault(
                         e => e.Attribute("key") != null && resourceName.StartsWith(e.Attribute("key").Value, StringComparison.OrdinalIgnoreCase));

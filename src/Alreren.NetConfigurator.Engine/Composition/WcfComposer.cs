@@ -35,7 +35,7 @@ namespace Alreren.NetConfigurator.Engine.Composition
             XDocument settingsDoc = XDocument.Load(settingsFilePath);
             XDocument mainDoc = XDocument.Load(mainFilePath);
 
-            bool compositionResult = PerformeComposition(settingsDoc, mainDoc, netConfig.ConfigurationID, netConfig.ConfigurationSettings);
+            bool compositionResult = PerformComposition(settingsDoc, mainDoc, netConfig.ConfigurationID, netConfig.ConfigurationSettings);
 
             if (compositionResult)
             {
@@ -55,7 +55,7 @@ namespace Alreren.NetConfigurator.Engine.Composition
 
         #endregion IComposition Members
 
-        private bool PerformeComposition(XDocument referenceFile, XDocument targetFile, string configurationID,
+        private bool PerformComposition(XDocument referenceFile, XDocument targetFile, string configurationID,
             IEnumerable<ConfigurationSetting> settings)
         {
             try
@@ -75,14 +75,14 @@ namespace Alreren.NetConfigurator.Engine.Composition
                     {
                         // Only an existing <add> with an existing "value" attribute is updated.
                         // Neither one is ever created.
-                        XElement targetKeyElemet = targetFile.Descendants("configuration").Elements("name")
+                        XElement targetKeyElement = targetFile.Descendants("configuration").Elements("name")
                             .Where(e => (string)e.Attribute("id") == configurationID)
                             .Elements("add")
                             .FirstOrDefault(e => (string)e.Attribute("key") == setting.Key);
 
-                        if (targetKeyElemet != null)
+                        if (targetKeyElement != null)
                         {
-                            XAttribute valueAttribute = targetKeyElemet.Attribute("value");
+                            XAttribute valueAttribute = targetKeyElement.Attribute("value");
 
                             if (valueAttribute != null)
                             {
@@ -98,7 +98,7 @@ namespace Alreren.NetConfigurator.Engine.Composition
             }
             catch (Exception ex)
             {
-                Trace.WriteLine(string.Format("Exception: {0}", ex), "WcfComposer.PerformeComposition");
+                Trace.WriteLine(string.Format("Exception: {0}", ex), "WcfComposer.PerformComposition");
                 throw;
             }
         }

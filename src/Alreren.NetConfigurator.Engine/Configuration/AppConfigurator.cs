@@ -38,7 +38,7 @@ namespace Alreren.NetConfigurator.Engine.Configuration
             var result = true;
             try
             {
-                var apps = document.Descendants("appSettings").Elements("add").Select(e => e);
+                var apps = document.Descendants("appSettings").Elements("add");
                 foreach (ConfigurationSetting setting in settings)
                 {
                     // An "add" entry without a "key" or "value" attribute throws, which returns

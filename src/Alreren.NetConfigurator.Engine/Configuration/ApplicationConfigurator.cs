@@ -37,7 +37,7 @@ namespace Alreren.NetConfigurator.Engine.Configuration
 
             try
             {
-                var elements = from e in document.Descendants("applicationSettings").Descendants("setting") select e;
+                var elements = document.Descendants("applicationSettings").Descendants("setting");
 
                 foreach (var setting in settings)
                 {

@@ -58,7 +58,7 @@ namespace Alreren.NetConfigurator.Engine.Configuration
 			{
 				// Only add elements under connectionStrings are searched; the query runs again for
 				// each setting.
-				var elements = (from e in document.Descendants("connectionStrings").Elements("add") select e);
+				var elements = document.Descendants("connectionStrings").Elements("add");
 
 				foreach (var setting in settings)
 				{

@@ -39,7 +39,7 @@ namespace Alreren.NetConfigurator.Engine.Configuration
             try
             {
                 // The query is lazy, so it runs again over the live document for each setting.
-                var endpoints = document.Descendants("system.serviceModel").Descendants("endpoint").Select(e => e);
+                var endpoints = document.Descendants("system.serviceModel").Descendants("endpoint");
                 foreach (ConfigurationSetting setting in settings)
                 {
                     // An endpoint without a "contract" or "address" attribute throws here, and the
