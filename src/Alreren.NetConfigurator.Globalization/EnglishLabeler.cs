@@ -42,7 +42,7 @@ namespace Alreren.NetConfigurator.Globalization
         /// </summary>
         public Label PartialConfiguration(int percentage) => Label.Create($"Configuration partially performed ({percentage}%)");
         public Label PartialComposition(int percentage) => Label.Create($"Composition partially performed ({percentage}%)");
-        public Label PartialValidaton(int percentage) => Label.Create($"Validation partially performed ({percentage}%)");
+        public Label PartialValidation(int percentage) => Label.Create($"Validation partially performed ({percentage}%)");
         public Label ConfigurationNotPerformed => Label.Create("Configuration not performed");
         public Label CompositionNotPerformed => Label.Create("Composition not performed");
         public Label ValidationNotPerformed => Label.Create("Validation not performed");

@@ -42,7 +42,7 @@ namespace Alreren.NetConfigurator.Globalization
         /// </summary>
         public Label PartialConfiguration(int percentage) => Label.Create($"Konfiguration teilweise erfolgt ({percentage}%)");
         public Label PartialComposition(int percentage) => Label.Create($"Komposition teilweise erfolgt ({percentage}%)");
-        public Label PartialValidaton(int percentage) => Label.Create($"Validierung teilweise erfolgt ({percentage}%)");
+        public Label PartialValidation(int percentage) => Label.Create($"Validierung teilweise erfolgt ({percentage}%)");
         public Label ConfigurationNotPerformed => Label.Create("Konfiguration nicht erfolgt");
         public Label CompositionNotPerformed => Label.Create("Komposition nicht erfolgt");
         public Label ValidationNotPerformed => Label.Create("Validierung nicht erfolgt");

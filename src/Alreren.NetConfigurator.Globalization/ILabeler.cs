@@ -39,7 +39,7 @@ namespace Alreren.NetConfigurator.Globalization
         /// </summary>
         Label PartialConfiguration(int percentage);
         Label PartialComposition(int percentage);
-        Label PartialValidaton(int percentage);
+        Label PartialValidation(int percentage);
         Label ConfigurationNotPerformed { get; }
         Label CompositionNotPerformed { get; }
         Label ValidationNotPerformed { get; }

@@ -42,7 +42,7 @@ namespace Alreren.NetConfigurator.Globalization
         /// </summary>
         public Label PartialConfiguration(int percentage) => Label.Create($"Configurazione eseguita parzialmente ({percentage}%)");
         public Label PartialComposition(int percentage) => Label.Create($"Composizione eseguita parzialmente ({percentage}%)");
-        public Label PartialValidaton(int percentage) => Label.Create($"Validazione eseguita parzialmente ({percentage}%)");
+        public Label PartialValidation(int percentage) => Label.Create($"Validazione eseguita parzialmente ({percentage}%)");
         public Label ConfigurationNotPerformed => Label.Create("Configurazione non eseguita");
         public Label CompositionNotPerformed => Label.Create("Composizione non eseguita");
         public Label ValidationNotPerformed => Label.Create("Validazione non eseguita");

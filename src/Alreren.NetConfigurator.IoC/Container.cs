@@ -21,7 +21,7 @@ namespace Alreren.NetConfigurator.IoC
         {
             // Only the three simple names below select a section; for any other type the name
             // stays null.
-            var name = (string)null;
+            string name = null;
 
             if (typeof (T).Name == "IConfiguration") name = "NcConfiguration";
             if (typeof (T).Name == "IComposition") name = "NcComposition";
@@ -50,8 +50,8 @@ namespace Alreren.NetConfigurator.IoC
                 // an extension.
                 assemblyName = string.Format("{0}.dll", Path.Combine(Directory.GetCurrentDirectory(), assemblyName));
 
-                var ass = Assembly.LoadFrom(assemblyName);
-                return (T)ass.CreateInstance(typeName, true);
+                var assembly = Assembly.LoadFrom(assemblyName);
+                return (T)assembly.CreateInstance(typeName, true);
             }
             catch (System.Exception)
             {

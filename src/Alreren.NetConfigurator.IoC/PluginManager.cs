@@ -98,15 +98,15 @@ namespace Alreren.NetConfigurator.IoC
         /// Retrieves a list of attribute information of implementation types asscociated 
         /// with fully qualified interface name
         /// </summary>
-        /// <param name="intefaceName">
+        /// <param name="interfaceName">
         /// Full name of the interface for which a list of types implementing the interface is required
         /// </param>
         /// <returns>List of attribute information</returns>
-        public List<PluginAttribute> GetPluginListForInterface(string intefaceName)
+        public List<PluginAttribute> GetPluginListForInterface(string interfaceName)
         {
             // Retrieve the collection of types implementing the interface
             var pluginSet = _loadedPlugins
-                .Where(plugin => plugin.Value.ImplementInterface(intefaceName))
+                .Where(plugin => plugin.Value.ImplementInterface(interfaceName))
                 .Select(plugin => plugin.Key);
 
             // Return the attribute information in a list

@@ -35,8 +35,7 @@ namespace Alreren.NetConfigurator.Model
 
             public int GetHashCode(Application obj)
             {
-                var result = (obj.ID ?? string.Empty).ToLower().GetHashCode();
-                return result;
+                return (obj.ID ?? string.Empty).ToLower().GetHashCode();
             }
         }
     }

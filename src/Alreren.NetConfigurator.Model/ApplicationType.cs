@@ -1,7 +1,7 @@
 namespace Alreren.NetConfigurator.Model
 {
     /// <summary>
-    /// Its names are read through Enum.GetName when hashing applications.
+    /// Its names are read through Enum.GetName to name the configuration file.
     /// </summary>
     public enum ApplicationType
     {

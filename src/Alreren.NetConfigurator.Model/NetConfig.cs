@@ -10,7 +10,7 @@ namespace Alreren.NetConfigurator.Model
         private string applicationName;
         private string configurationID;
         private string configurationFileReferencePath;
-        private List<ConfigurationSetting> configurationSections;
+        private List<ConfigurationSetting> configurationSettings;
 
         /// <summary>
         /// Leaves ConfigurationSettings null, so callers must assign a list before adding to it.
@@ -22,14 +22,14 @@ namespace Alreren.NetConfigurator.Model
         public NetConfig(string applicationName,
                          string configurationID,
                          string configurationFileReferencePath,
-                         List<ConfigurationSetting> configurationSections)
+                         List<ConfigurationSetting> configurationSettings)
         {
             this.ApplicationName = applicationName;
             this.ConfigurationID = configurationID;
             this.ConfigurationFileReferencePath = configurationFileReferencePath;
             // Stores the caller's list itself, so later changes to that list show through this
             // object.
-            this.ConfigurationSettings = configurationSections;
+            this.ConfigurationSettings = configurationSettings;
         }
 
         public string ApplicationName
@@ -50,13 +50,10 @@ namespace Alreren.NetConfigurator.Model
             set { this.configurationFileReferencePath = value; }
         }
 
-        /// <summary>
-        /// The backing field is named configurationSections, but it holds settings.
-        /// </summary>
         public List<ConfigurationSetting> ConfigurationSettings
         {
-            get { return this.configurationSections; }
-            set { this.configurationSections = value; }
+            get { return this.configurationSettings; }
+            set { this.configurationSettings = value; }
         }
     }
 }

@@ -59,11 +59,11 @@ namespace Alreren.NetConfigurator.UI
         {
             // The "lang" app setting wins when it is non-empty; otherwise the two-letter code of
             // the current thread culture is used.
-            var l = !string.IsNullOrEmpty(ConfigurationManager.AppSettings.Get("lang"))
+            var lang = !string.IsNullOrEmpty(ConfigurationManager.AppSettings.Get("lang"))
                 ? ConfigurationManager.AppSettings.Get("lang")
                 : Thread.CurrentThread.CurrentCulture.TwoLetterISOLanguageName;
-            Trace.WriteLine(string.Format("lang = {0}", string.IsNullOrEmpty(l) ? "null" : l), "Shell.GetAppLang");
-            return l;
+            Trace.WriteLine(string.Format("lang = {0}", string.IsNullOrEmpty(lang) ? "null" : lang), "Shell.GetAppLang");
+            return lang;
         }
 
         private void SetAppConfig()

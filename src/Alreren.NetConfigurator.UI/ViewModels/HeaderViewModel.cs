@@ -106,17 +106,13 @@ namespace Alreren.NetConfigurator.UI.ViewModels
             Assembly assembly = Assembly.GetExecutingAssembly();
             // Uses the assembly simple name, not a product attribute, so renaming the assembly
             // changes the shown name.
-            string name = assembly.GetName().Name;
-
-            return name;
+            return assembly.GetName().Name;
         }
 
         private static string GetAssemblyVersion()
         {
             Assembly assembly = Assembly.GetExecutingAssembly();
-            string version = string.Format("v{0}", assembly.GetName().Version);
-
-            return version;
+            return string.Format("v{0}", assembly.GetName().Version);
         }
     }
 }

@@ -10,7 +10,7 @@ using Alreren.NetConfigurator.Exceptions;
 using Alreren.NetConfigurator.UI.Model;
 using Composer = Alreren.NetConfigurator.Engine.CompositionManager;
 using DirectoryNotFoundException = Alreren.NetConfigurator.Exceptions.DirectoryNotFoundException;
-using Setup = Alreren.NetConfigurator.Engine.ConfigurationManager;
+using Configurator = Alreren.NetConfigurator.Engine.ConfigurationManager;
 
 namespace Alreren.NetConfigurator.UI.ViewModels
 {
@@ -245,7 +245,7 @@ namespace Alreren.NetConfigurator.UI.ViewModels
                 // Runs on the worker thread and reads RootPath and IsBackup from there; changing
                 // them during the run affects what is read.
                 e.Result = new ResultConfigurationCollection(
-                    Setup
+                    Configurator
                         .Setup(RootPath, IsBackup)
                         .Configure()
                     );

@@ -71,8 +71,6 @@ namespace Alreren.NetConfigurator.UI.ViewModels
             var dialog = new FolderBrowserDialog { Description = Labeler.Get.ChooseApplicationsPathToAutoCompose.ToString() };
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                var path = dialog.SelectedPath;
-
                 ViewModelLocator.SetChild(Common.ViewRepository.Get.Home());
             }
         }

@@ -26,7 +26,7 @@ namespace Alreren.NetConfigurator.UI.ViewModels
 
         #endregion
 
-        #region Helpres
+        #region Helpers
 
         /// <summary>
         /// The command parameter must be a string path; a wrong type throws an invalid cast, which
