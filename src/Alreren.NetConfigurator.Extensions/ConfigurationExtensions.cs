@@ -53,10 +53,10 @@ namespace Alreren.NetConfigurator.Extensions
         {
             var aspx = false;
 
-            foreach (DotNetUriExtension result in System.Enum.GetValues(typeof (DotNetUriExtension)))
+            foreach (DotNetUriExtension extension in System.Enum.GetValues(typeof (DotNetUriExtension)))
             {
                 // concat dot net proto with `.`
-                var ext = string.Format(".{0}", System.Enum.GetName(typeof (DotNetUriExtension), result).ToLower());
+                var ext = string.Format(".{0}", System.Enum.GetName(typeof (DotNetUriExtension), extension).ToLower());
 
                 // Matches anywhere, so ".svc" inside a host or query also counts.
                 if (str.Contains(ext))
@@ -183,10 +183,9 @@ namespace Alreren.NetConfigurator.Extensions
 
             foreach (var p in parts)
             {
-                var temp   = p;
                 var result = string.Empty;
 
-                foreach (var pair in dictionary.Where(pair => temp.StartsWith(pair.Key)))
+                foreach (var pair in dictionary.Where(pair => p.StartsWith(pair.Key)))
                 {
                     // The value is read from the whole string, not this part, so the first
                     // occurrence of the key decides which text is swapped; Replace then changes

@@ -111,8 +111,8 @@ namespace Alreren.NetConfigurator.Engine.Validation
             catch (Exception ex)
             {
                 // An error status carries its response inside the exception; finally closes it too.
-                if (ex is WebException)
-                    response = ((WebException)ex).Response as HttpWebResponse;
+                if (ex is WebException webException)
+                    response = webException.Response as HttpWebResponse;
                 result.Add(new ResultValidation<ConfigurationUrl>(valuePair.Key.ID, ConfigurationUrl.CreateUrl(uri), false, Labeler.Get.InvalidURI.ToString()));
             }
             finally
